@@ -151,7 +151,7 @@ public static class Game
         {
             int n = SceneManager.GetActiveScene().buildIndex - 1;
             var bird = Make("Player", true, "Ball");
-            var death = bird.AddComponent<DeathCheker>();
+            var death = bird.AddComponent<DeathChecker>();
             death.OutOfBoundsText = Label("OutOfBoundsText", "Out of bounds!", false).gameObject;
             death.Flash = Make("Flash", false);
             var fade = death.Flash.AddComponent<Fade>();

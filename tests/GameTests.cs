@@ -117,7 +117,7 @@ public class GameTests
     public void LeavingTheBoundsFailsTheLevel()
     {
         Play("play", "level 1", "out");
-        var death = Game.Find<DeathCheker>();
+        var death = Game.Find<DeathChecker>();
         var ui = Game.Find<UiManager>();
         Assert.Equal(1, Count("sound: Player"));
         Assert.True(death.OutOfBoundsText.activeSelf && death.Flash.activeSelf && !ui.LosePanel.activeSelf);
@@ -133,7 +133,7 @@ public class GameTests
     {
         Play("play", "level 1", "spike", "out", "wait 2");
         Assert.Equal(1, Count("sound: Player"));
-        Assert.False(Game.Find<DeathCheker>().OutOfBoundsText.activeSelf);
+        Assert.False(Game.Find<DeathChecker>().OutOfBoundsText.activeSelf);
         Assert.True(Game.Find<UiManager>().LosePanel.activeSelf);
     }
 

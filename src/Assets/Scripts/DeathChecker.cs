@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public class DeathCheker : MonoBehaviour {
+public class DeathChecker : MonoBehaviour {
     int dieOnce;
     public GameObject OutOfBoundsText;
     public GameObject Flash;
