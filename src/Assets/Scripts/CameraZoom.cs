@@ -54,11 +54,11 @@ public class CameraZoom : MonoBehaviour {
                     elapsed = 0;
                 }
 
-                float startingsize2 = Camera.main.orthographicSize;
+                float startingSize = Camera.main.orthographicSize;
 
                 elapsed += Time.deltaTime / duration;
 
-                Camera.main.orthographicSize = Mathf.Lerp(startingsize2, Zoom1, elapsed);
+                Camera.main.orthographicSize = Mathf.Lerp(startingSize, Zoom1, elapsed);
             }
         }
     }

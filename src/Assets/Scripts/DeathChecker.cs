@@ -7,9 +7,9 @@ public class DeathChecker : MonoBehaviour {
     public GameObject OutOfBoundsText;
     public GameObject Flash;
 
-    void OnCollisionEnter2D (Collision2D thing)
+    void OnCollisionEnter2D (Collision2D collision)
     {
-        if (thing.gameObject.tag == "Spike" && dieOnce == 0)
+        if (collision.gameObject.tag == "Spike" && dieOnce == 0)
         {
             dieOnce = 1;
             GetComponent<AudioSource>().Play();
@@ -19,10 +19,10 @@ public class DeathChecker : MonoBehaviour {
         }
     }
 
-    void OnTriggerEnter2D (Collider2D thing)
+    void OnTriggerEnter2D (Collider2D other)
     {
 
-        if (thing.tag == "Out" && dieOnce == 0)
+        if (other.tag == "Out" && dieOnce == 0)
         {
             dieOnce = 1;
             GetComponent<AudioSource>().Play();

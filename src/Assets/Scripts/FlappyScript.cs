@@ -12,7 +12,7 @@ public class FlappyScript : MonoBehaviour {
     public GameObject FlappyCanvas;
     public static int FlapCount = 0;
     public Text FlapTotal;
-    int finshedOnce;
+    int finishedOnce;
     public GameObject Stars;
     public GameObject LeftButtonObj;
     public GameObject RightButtonObj;
@@ -103,11 +103,11 @@ public class FlappyScript : MonoBehaviour {
 
         FlapTotal.text = FlapCount.ToString();
 
-        if (finshedOnce == 0)
+        if (finishedOnce == 0)
         {
             if (Globals.LevelPassed == true)
             {
-                finshedOnce = 1;
+                finishedOnce = 1;
                 Destroy(myBird.gameObject);
                 Stars.SetActive(true);
                 FlappyCanvas.SetActive(false);
@@ -117,7 +117,7 @@ public class FlappyScript : MonoBehaviour {
 
             if (Globals.LevelFailed == true)
             {
-                finshedOnce = 1;
+                finishedOnce = 1;
                 FlappyCanvas.SetActive(false);
                 LeftButtonObj.SetActive(false);
                 RightButtonObj.SetActive(false);

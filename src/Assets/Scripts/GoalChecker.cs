@@ -3,9 +3,9 @@ using UnityEngine.SceneManagement;
 
 public class GoalChecker : MonoBehaviour {
 
-    void OnTriggerEnter2D (Collider2D thing)
+    void OnTriggerEnter2D (Collider2D other)
     {
-        if(thing.tag == "Ball")
+        if(other.tag == "Ball")
         {
             Globals.LevelPassed = true;
         }
