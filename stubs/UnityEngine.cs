@@ -127,7 +127,6 @@ namespace UnityEngine
         public string name => gameObject.name;
         public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.components.FirstOrDefault(type.IsInstanceOfType);
         public static void Destroy(GameObject o) => Engine.All.Remove(o);
         public static void DontDestroyOnLoad(GameObject o) => o.kept = true;
 

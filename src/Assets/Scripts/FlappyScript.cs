@@ -30,7 +30,7 @@ public class FlappyScript : MonoBehaviour {
         rotate.z = 25;
         myBird.velocity = new Vector3(0, FlapHeight, 0);
 
-        myBird.GetComponent<Rigidbody2D>().AddForce(Vector2.right * DirectionalSpeed);
+        myBird.AddForce(Vector2.right * DirectionalSpeed);
 
         rotate.z = Mathf.Lerp(rotate.z, -50, Time.deltaTime * 100);
 
@@ -46,7 +46,7 @@ public class FlappyScript : MonoBehaviour {
         rotate.z = 25;
         myBird.velocity = new Vector3(0, FlapHeight, 0);
 
-        myBird.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * DirectionalSpeed);
+        myBird.AddForce(-Vector2.right * DirectionalSpeed);
 
         rotate.z = Mathf.Lerp(rotate.z, -50, Time.deltaTime * 100);
 
@@ -64,7 +64,7 @@ public class FlappyScript : MonoBehaviour {
         {
             myBird.velocity = Vector2.Lerp(myBird.velocity, new Vector2(0, velo), Time.deltaTime);
 
-            if (myBird.GetComponent<Rigidbody2D>().isKinematic == false)
+            if (myBird.isKinematic == false)
             {
                 rotate.z = Mathf.Lerp(rotate.z, 0, Time.deltaTime * 1);
             }
@@ -95,7 +95,7 @@ public class FlappyScript : MonoBehaviour {
 
         if (!Globals.LevelPassed && !Globals.LevelFailed)
         {
-            myBird.GetComponent<Rigidbody2D>().AddForce(-Vector2.up * 8);
+            myBird.AddForce(-Vector2.up * 8);
 
             FlappyCanvas.transform.position = new Vector3(myBird.transform.position.x, myBird.transform.position.y + 0.2f, myBird.transform.position.z);
 
@@ -121,7 +121,7 @@ public class FlappyScript : MonoBehaviour {
                 FlappyCanvas.SetActive(false);
                 LeftButtonObj.SetActive(false);
                 RightButtonObj.SetActive(false);
-                myBird.GetComponent<Rigidbody2D>().AddForce(-Vector2.up * DirectionalSpeed);
+                myBird.AddForce(-Vector2.up * DirectionalSpeed);
             }
         }
 
